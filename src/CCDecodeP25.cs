@@ -185,6 +185,135 @@ namespace CCDecodeP25
         Deny = 2,
         Refused = 3
     }
+    /// <summary>
+    /// One TSBK: twelve octets, each given as two hex digits. Reading an octet that is null
+    /// throws P25OctetIsNull.
+    /// </summary>
+    public class P25Message
+    {
+        private string[] octets { get; set; }
+        public P25Message(string oct0, string oct1, string oct2, string oct3, string oct4, string oct5, string oct6, string oct7, string oct8, string oct9, string oct10, string oct11)
+        {
+            this.octets = new[] { oct0, oct1, oct2, oct3, oct4, oct5, oct6, oct7, oct8, oct9, oct10, oct11 };
+        }
+        private string octet(int index)
+        {
+            if (this.octets[index] == null)
+            {
+                throw new P25OctetIsNull();
+            }
+            return this.octets[index];
+        }
+        private string octBIN(int index)
+        {
+            return Convert.ToString(Convert.ToInt32(octet(index), 16), 2).PadLeft(8, '0');
+        }
+        public string oct2 { get { return octet(2); } }
+        public string oct3 { get { return octet(3); } }
+        public string oct4 { get { return octet(4); } }
+        public string oct5 { get { return octet(5); } }
+        public string oct6 { get { return octet(6); } }
+        public string oct7 { get { return octet(7); } }
+        public string oct8 { get { return octet(8); } }
+        public string oct9 { get { return octet(9); } }
+        public string octBIN2 { get { return octBIN(2); } }
+        public string octBIN3 { get { return octBIN(3); } }
+        public string octBIN4 { get { return octBIN(4); } }
+        public string octBIN6 { get { return octBIN(6); } }
+        /// <summary>
+        /// Octet 1: 0 for standard messages, 0x90 for Motorola.
+        /// </summary>
+        public int ManufacturerID { get { return Convert.ToInt32(octet(1), 16); } }
+        /// <summary>
+        /// The six low bits of octet 0 as binary text.
+        /// </summary>
+        public string opCode { get { return octBIN(0).Substring(2, 6); } }
+        /// <summary>
+        /// The second bit from the top of octet 0.
+        /// </summary>
+        public bool ProtectedTrunking { get { return octBIN(0).Substring(1, 1) == "1"; } }
+    }
+    public class P25Return
+    {
+        public P25Message OriginalMessage { get; set; }
+        public DateTime TimeStamp { get; set; }
+        public int ManufacturerID { get; set; }
+        public string opCode { get; set; }
+        public bool ProtectedTrunking { get; set; }
+        public P25ReturnType MessageType { get; set; }
+        public P25GroupVoiceChannelGrantSingleBlock dataGroupVoiceChannelGrant { get; set; }
+        public P25MotorolaPatch dataMotorolaPatch { get; set; }
+        public P25GroupVoiceChannelGrantUpdate dataGroupVoiceChannelGrantUpdate { get; set; }
+        public P25GroupAffiliationResponse dataGroupAffiliationResponse { get; set; }
+        public P25UnitRegistrationResponse dataUnitRegistrationResponse { get; set; }
+        public P25DeregistrationAcknowledge dataDeregistrationAcknowledge { get; set; }
+        public P25IdentifierUpdate dataIdentifierUpdate { get; set; }
+    }
+    public class P25GroupVoiceChannelGrantSingleBlock
+    {
+        public bool IsEmergency { get; set; }
+        public bool IsProtected { get; set; }
+        public P25ServiceOptionsDuplex Duplex { get; set; }
+        public P25ServiceOptionsMode Mode { get; set; }
+        public P25ServiceOptionsPriorityLevel Priority { get; set; }
+        public int Identifier { get; set; }
+        public int Channel { get; set; }
+        public int TalkgroupID { get; set; }
+        public int RadioID { get; set; }
+    }
+    public class P25GroupAffiliationResponse
+    {
+        public P25GroupAffiliationType LocalOrGlobal { get; set; }
+        public P25GroupAffiliationValue GroupAffiliationValue { get; set; }
+        public int AnnouncementTalkgroupID { get; set; }
+        public int TalkgroupID { get; set; }
+        public int RadioID { get; set; }
+    }
+    public class P25UnitRegistrationResponse
+    {
+        public P25UnitRegistrationValue RegistrationValue { get; set; }
+        public int SystemID { get; set; }
+        public int RadioID { get; set; }
+        public int SourceAddress { get; set; }
+    }
+    public class P25IdentifierUpdate
+    {
+        public int IdentifierID { get; set; }
+        public double BaseFrequency { get; set; }
+        public double ChannelSpacing { get; set; }
+        public double TransmitOffset { get; set; }
+        public double Bandwidth { get; set; }
+    }
+    /// <summary>
+    /// The channel plan of one identifier, all in MHz.
+    /// </summary>
+    public class P25FrequencyIdentifier
+    {
+        public double BaseFrequency { get; set; }
+        public double ChannelSpacing { get; set; }
+        public double TransmitOffset { get; set; }
+        public P25FrequencyIdentifier(double BaseFrequency, double ChannelSpacing, double TransmitOffset)
+        {
+            this.BaseFrequency = BaseFrequency;
+            this.ChannelSpacing = ChannelSpacing;
+            this.TransmitOffset = TransmitOffset;
+        }
+    }
+    public class P25ProtectedMessage : Exception
+    {
+        public P25ProtectedMessage()
+            : base("Protected P25 Message!") { }
+    }
+    public class P25DuplicateDetected : Exception
+    {
+        public P25DuplicateDetected(string message)
+            : base(message) { }
+    }
+    public class P25NoChannelIdentifiers : Exception
+    {
+        public P25NoChannelIdentifiers()
+            : base("No Channel Identifiers!") { }
+    }
     public class P25OctetIsNull : Exception
     {
         public P25OctetIsNull()

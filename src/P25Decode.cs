@@ -25,9 +25,9 @@ namespace CCDecodeP25
                 // The seven low bits of octet 3 and the six high bits of octet 4 form the offset
                 // in 0.25 steps. A field value of 180 gives 45.0.
                 TxOffset = (double)(Convert.ToInt32(message.octBIN3.Substring(1, 7) + message.octBIN4.Substring(0, 6), 2)) * 0.25;
-                // The offset is stored as positive only when this bit is "1"; "0" makes it
-                // negative.
-                if (message.octBIN3.Substring(1, 1) == "0")
+                // The sign is bit 0 of octet 3, the bit before the field: the offset is stored as
+                // positive only when it is "1"; "0" makes it negative.
+                if (message.octBIN3.Substring(0, 1) == "0")
                 {
                     TxOffset *= -1;
                 }
@@ -39,7 +39,7 @@ namespace CCDecodeP25
                 // In this layout only the two low bits of octet 3 join the six high bits of octet
                 // 4. A field value of 20 gives 5.0.
                 TxOffset = (double)(Convert.ToInt32(message.octBIN3.Substring(6, 2) + message.octBIN4.Substring(0, 6), 2)) * 0.25;
-                // Here the sign comes from bit 5 of octet 3, not bit 1.
+                // Here the sign comes from bit 5 of octet 3, the bit before this field.
                 if (message.octBIN3.Substring(5, 1) == "0")
                 {
                     TxOffset *= -1;
@@ -96,9 +96,9 @@ namespace CCDecodeP25
                     data.Priority = P25ServiceOptionsPriorityLevel.Highest;
                     break;
             }
-            // The identifier is the high four bits of octet 6, while the channel number spans
-            // octets 3 and 4.
-            data.Identifier = Convert.ToInt32(message.octBIN6.Substring(0, 4), 2);
+            // The identifier is the high four bits of octet 3, the first octet of the channel
+            // number, which spans octets 3 and 4.
+            data.Identifier = Convert.ToInt32(message.octBIN3.Substring(0, 4), 2);
             data.Channel = Convert.ToInt32(message.oct3 + message.oct4, 16);
             data.TalkgroupID = Convert.ToInt32(message.oct5 + message.oct6, 16);
             data.RadioID = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16);
