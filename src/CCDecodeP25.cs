@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 
@@ -95,9 +96,8 @@ namespace CCDecodeP25
         }
         public static String getFrequencyString(double Frequency)
         {
-            // Uses the current culture's number format, so a comma decimal separator yields no "."
-            // and takes the ".00000" path.
-            return getFrequencyString(Frequency.ToString());
+            // Written with the invariant culture, so the decimal separator is always ".".
+            return getFrequencyString(Frequency.ToString(CultureInfo.InvariantCulture));
         }
         /// <summary>
         /// Pads the fractional part to at least five digits but never truncates it, so "851.0125"

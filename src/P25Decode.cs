@@ -96,10 +96,10 @@ namespace CCDecodeP25
                     data.Priority = P25ServiceOptionsPriorityLevel.Highest;
                     break;
             }
-            // The identifier is the high four bits of octet 3, the first octet of the channel
-            // number, which spans octets 3 and 4.
+            // The identifier is the high four bits of octet 3; the channel number is the twelve
+            // bits after it, the low digit of octet 3 and all of octet 4.
             data.Identifier = Convert.ToInt32(message.octBIN3.Substring(0, 4), 2);
-            data.Channel = Convert.ToInt32(message.oct3 + message.oct4, 16);
+            data.Channel = Convert.ToInt32(message.oct3.Substring(1, 1) + message.oct4, 16);
             data.TalkgroupID = Convert.ToInt32(message.oct5 + message.oct6, 16);
             data.RadioID = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16);
             return data;
@@ -107,8 +107,8 @@ namespace CCDecodeP25
         private P25DeregistrationAcknowledge HandleDeregistrationAcknowledge(P25Message message)
         {
             // The WACN is kept as the hex text of octets 3 and 4 plus the first digit of octet 5.
-            // The System ID uses the remaining digit of octet 5 and octet 6.
-            return new P25DeregistrationAcknowledge() { WACNID = message.oct3 + message.oct4 + message.oct5.Substring(0, 1), SystemID = Convert.ToInt32(message.oct5.Substring(1, 1) + message.oct6), RadioID = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16) };
+            // The System ID is the hex of the remaining digit of octet 5 and octet 6.
+            return new P25DeregistrationAcknowledge() { WACNID = message.oct3 + message.oct4 + message.oct5.Substring(0, 1), SystemID = Convert.ToInt32(message.oct5.Substring(1, 1) + message.oct6, 16), RadioID = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16) };
         }
         public P25FrequencyIdentifiers ChannelIdentifiers { get; set; }
         public int SystemID { get; set; }
@@ -300,7 +300,7 @@ namespace CCDecodeP25
         }
         public string GetFrequencyString(int IdentifierID, int ChannelID)
         {
-            return Utilities.getFrequencyString(this.GetFrequency(IdentifierID, ChannelID).ToString());
+            return Utilities.getFrequencyString(this.GetFrequency(IdentifierID, ChannelID));
         }
         private P25UnitRegistrationResponse HandleUnitRegistrationResponse(P25Message message)
         {
@@ -313,8 +313,8 @@ namespace CCDecodeP25
                 case "10": response.RegistrationValue = P25UnitRegistrationValue.Deny; break;
                 case "11": response.RegistrationValue = P25UnitRegistrationValue.Refused; break;
             }
-            // The System ID is built from the second digit of octet 2 and all of octet 3.
-            response.SystemID = Convert.ToInt32((message.oct2.Substring(1, 1) + message.oct3));
+            // The System ID is the hex of the second digit of octet 2 and all of octet 3.
+            response.SystemID = Convert.ToInt32((message.oct2.Substring(1, 1) + message.oct3), 16);
             response.RadioID = Convert.ToInt32(message.oct4 + message.oct5 + message.oct6, 16);
             response.SourceAddress = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16);
             return response;
@@ -326,8 +326,8 @@ namespace CCDecodeP25
         private P25GroupVoiceChannelGrantUpdate HandleGroupVoiceChannelGrantUpdate(P25Message message)
         {
             // Each of the two grants carries its own identifier, taken from the high four bits of
-            // octet 2 or octet 6.
-            return new P25GroupVoiceChannelGrantUpdate() { Identifier1 = Convert.ToInt32(message.octBIN2.Substring(0, 4), 2), Channel1 = Convert.ToInt32(message.oct2 + message.oct3, 16), TalkgroupID1 = Convert.ToInt32(message.oct4 + message.oct5, 16), Identifier2 = Convert.ToInt32(message.octBIN6.Substring(0, 4), 2), Channel2 = Convert.ToInt32(message.oct6 + message.oct7, 16), TalkgroupID2 = Convert.ToInt32(message.oct8 + message.oct9, 16) };
+            // octet 2 or octet 6; the twelve bits after it are the channel.
+            return new P25GroupVoiceChannelGrantUpdate() { Identifier1 = Convert.ToInt32(message.octBIN2.Substring(0, 4), 2), Channel1 = Convert.ToInt32(message.oct2.Substring(1, 1) + message.oct3, 16), TalkgroupID1 = Convert.ToInt32(message.oct4 + message.oct5, 16), Identifier2 = Convert.ToInt32(message.octBIN6.Substring(0, 4), 2), Channel2 = Convert.ToInt32(message.oct6.Substring(1, 1) + message.oct7, 16), TalkgroupID2 = Convert.ToInt32(message.oct8 + message.oct9, 16) };
         }
         private P25GroupAffiliationResponse HandleGroupAffiliationResponse(P25Message message)
         {

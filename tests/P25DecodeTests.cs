@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CCDecodeP25;
 using Xunit;
 
@@ -12,7 +13,9 @@ namespace CCDecodeP25.Tests
         [Fact]
         public void GroupVoiceChannelGrantTakesItsIdentifierFromOctet3()
         {
-            P25Return result = new P25Decode().DecodeMessage(Grant);
+            P25Decode decoder = new P25Decode();
+            decoder.DecodeMessage(IdentifierUpdate);
+            P25Return result = decoder.DecodeMessage(Grant);
             Assert.Equal(P25ReturnType.GroupVoiceChannelGrant, result.MessageType);
             P25GroupVoiceChannelGrantSingleBlock grant = result.dataGroupVoiceChannelGrant;
             Assert.True(grant.IsEmergency);
@@ -20,9 +23,10 @@ namespace CCDecodeP25.Tests
             Assert.Equal(P25ServiceOptionsPriorityLevel.Default, grant.Priority);
             // The talkgroup's low octet (2C) has another high nibble than octet 3 (10).
             Assert.Equal(1, grant.Identifier);
-            Assert.Equal(0x100A, grant.Channel);
+            Assert.Equal(10, grant.Channel);
             Assert.Equal(300, grant.TalkgroupID);
             Assert.Equal(1000000, grant.RadioID);
+            Assert.Equal("851.13750", decoder.GetFrequencyString(grant.Identifier, grant.Channel));
         }
 
         [Fact]
@@ -40,7 +44,7 @@ namespace CCDecodeP25.Tests
         public void GroupVoiceChannelGrantUpdate()
         {
             P25GroupVoiceChannelGrantUpdate update = new P25Decode().DecodeMessage("0200100A012C2014012D0000").dataGroupVoiceChannelGrantUpdate;
-            Assert.Equal(new[] { 1, 0x100A, 300, 2, 0x2014, 301 }, new[] { update.Identifier1, update.Channel1, update.TalkgroupID1, update.Identifier2, update.Channel2, update.TalkgroupID2 });
+            Assert.Equal(new[] { 1, 10, 300, 2, 20, 301 }, new[] { update.Identifier1, update.Channel1, update.TalkgroupID1, update.Identifier2, update.Channel2, update.TalkgroupID2 });
         }
 
         [Fact]
@@ -59,11 +63,11 @@ namespace CCDecodeP25.Tests
         [Fact]
         public void UnitRegistrationResponse()
         {
-            P25Return result = new P25Decode().DecodeMessage("2C0021230F42400F42410000");
+            P25Return result = new P25Decode().DecodeMessage("2C00212A0F42400F42410000");
             Assert.Equal(P25ReturnType.UnitRegistrationResponse, result.MessageType);
             P25UnitRegistrationResponse response = result.dataUnitRegistrationResponse;
             Assert.Equal(P25UnitRegistrationValue.Deny, response.RegistrationValue);
-            Assert.Equal(123, response.SystemID);
+            Assert.Equal(0x12A, response.SystemID);
             Assert.Equal(1000000, response.RadioID);
             Assert.Equal(1000001, response.SourceAddress);
         }
@@ -71,10 +75,10 @@ namespace CCDecodeP25.Tests
         [Fact]
         public void DeregistrationAcknowledge()
         {
-            P25Return result = new P25Decode().DecodeMessage("2F0000BEE001230F42400000");
+            P25Return result = new P25Decode().DecodeMessage("2F0000BEE001AB0F42400000");
             Assert.Equal(P25ReturnType.DeregistrationAcknowledge, result.MessageType);
             Assert.Equal("BEE00", result.dataDeregistrationAcknowledge.WACNID);
-            Assert.Equal(123, result.dataDeregistrationAcknowledge.SystemID);
+            Assert.Equal(0x1AB, result.dataDeregistrationAcknowledge.SystemID);
             Assert.Equal(1000000, result.dataDeregistrationAcknowledge.RadioID);
         }
 
@@ -91,6 +95,18 @@ namespace CCDecodeP25.Tests
             Assert.Equal(-45.0, update.TransmitOffset, 6);
             Assert.Equal(0.0125, update.Bandwidth, 6);
             Assert.Equal("851.13750", decoder.GetFrequencyString(1, 10));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            try
+            {
+                CultureInfo.CurrentCulture = comma;
+                Assert.Equal("851.13750", decoder.GetFrequencyString(1, 10));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Theory]
