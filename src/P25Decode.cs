@@ -12,19 +12,18 @@ namespace CCDecodeP25
             data.IdentifierID = Convert.ToInt32(message.octBIN2.Substring(0, 4), 2);
             // The four octets 6 to 9 form one 32-bit count in 5 Hz steps, scaled to MHz. For
             // example, a count of 170,000,000 gives 850.0.
-            data.BaseFrequency = ((double)Convert.ToInt32(Convert.ToString(Convert.ToInt32(message.oct6 + message.oct7 + message.oct8 + message.oct9, 16), 2).PadLeft(8, '0'), 2)) * 0.000005;
+            data.BaseFrequency = Convert.ToInt32(message.oct6 + message.oct7 + message.oct8 + message.oct9, 16) * 0.000005;
             // Ten bits, the low two of octet 4 followed by all of octet 5, count 0.125 kHz steps
             // and are divided by 1000 to give MHz. A value of 100 gives 12.5 kHz, stored as
             // 0.0125.
-            data.ChannelSpacing = ((double)Convert.ToInt32(message.octBIN4.Substring(6, 2) + Convert.ToString(Convert.ToInt32(message.oct5, 16), 2).PadLeft(8, '0'), 2) * 0.125)/1000;
+            data.ChannelSpacing = (Convert.ToInt32(message.octBIN4.Substring(6, 2) + Convert.ToString(Convert.ToInt32(message.oct5, 16), 2).PadLeft(8, '0'), 2) * 0.125)/1000;
             // The value of octet 6 picks which transmit-offset layout is read. Values 1-2 and 4-6
             // take the wider field; every other value takes the narrower one.
             if (Convert.ToInt32(message.oct6, 16) >= 1 && Convert.ToInt32(message.oct6, 16) <= 2 || Convert.ToInt32(message.oct6, 16) >= 4 && Convert.ToInt32(message.oct6, 16) <= 6)
             {
-                double TxOffset = 0;
                 // The seven low bits of octet 3 and the six high bits of octet 4 form the offset
                 // in 0.25 steps. A field value of 180 gives 45.0.
-                TxOffset = (double)(Convert.ToInt32(message.octBIN3.Substring(1, 7) + message.octBIN4.Substring(0, 6), 2)) * 0.25;
+                double TxOffset = Convert.ToInt32(message.octBIN3.Substring(1, 7) + message.octBIN4.Substring(0, 6), 2) * 0.25;
                 // The sign is bit 0 of octet 3, the bit before the field: the offset is stored as
                 // positive only when it is "1"; "0" makes it negative.
                 if (message.octBIN3.Substring(0, 1) == "0")
@@ -35,10 +34,9 @@ namespace CCDecodeP25
             }
             else
             {
-                double TxOffset = 0;
                 // In this layout only the two low bits of octet 3 join the six high bits of octet
                 // 4. A field value of 20 gives 5.0.
-                TxOffset = (double)(Convert.ToInt32(message.octBIN3.Substring(6, 2) + message.octBIN4.Substring(0, 6), 2)) * 0.25;
+                double TxOffset = Convert.ToInt32(message.octBIN3.Substring(6, 2) + message.octBIN4.Substring(0, 6), 2) * 0.25;
                 // Here the sign comes from bit 5 of octet 3, the bit before this field.
                 if (message.octBIN3.Substring(5, 1) == "0")
                 {
@@ -64,8 +62,8 @@ namespace CCDecodeP25
         private P25GroupVoiceChannelGrantSingleBlock HandleGroupVoiceChannelGrantSingleBlock(P25Message message)
         {
             P25GroupVoiceChannelGrantSingleBlock data = new P25GroupVoiceChannelGrantSingleBlock();
-            data.IsEmergency = message.octBIN2.Substring(0, 1) == "1" ? true : false;
-            data.IsProtected = message.octBIN2.Substring(1, 1) == "1" ? true : false;
+            data.IsEmergency = message.octBIN2.Substring(0, 1) == "1";
+            data.IsProtected = message.octBIN2.Substring(1, 1) == "1";
             data.Duplex = (P25ServiceOptionsDuplex)(message.octBIN2.Substring(2, 1) == "1" ? 1 : 0);
             data.Mode = (P25ServiceOptionsMode)(message.octBIN2.Substring(3, 1) == "1" ? 1 : 0);
             // Bit 4 of octet 2 is skipped; the priority is the three low bits.
@@ -295,7 +293,7 @@ namespace CCDecodeP25
                 var Identifier = this.ChannelIdentifiers.First(f => f.Key == IdentifierID);
                 // Frequency is the base plus channel times spacing. A base of 851.0125 with 0.0125
                 // spacing and channel 10 gives 851.1375.
-                return Identifier.Value.BaseFrequency + (ChannelID * this.ChannelIdentifiers.First(f => f.Key == IdentifierID).Value.ChannelSpacing);
+                return Identifier.Value.BaseFrequency + (ChannelID * Identifier.Value.ChannelSpacing);
             }
         }
         public string GetFrequencyString(int IdentifierID, int ChannelID)
@@ -314,7 +312,7 @@ namespace CCDecodeP25
                 case "11": response.RegistrationValue = P25UnitRegistrationValue.Refused; break;
             }
             // The System ID is the hex of the second digit of octet 2 and all of octet 3.
-            response.SystemID = Convert.ToInt32((message.oct2.Substring(1, 1) + message.oct3), 16);
+            response.SystemID = Convert.ToInt32(message.oct2.Substring(1, 1) + message.oct3, 16);
             response.RadioID = Convert.ToInt32(message.oct4 + message.oct5 + message.oct6, 16);
             response.SourceAddress = Convert.ToInt32(message.oct7 + message.oct8 + message.oct9, 16);
             return response;
