@@ -210,12 +210,12 @@ namespace CCDecodeP25
                             mess.dataGroupAffiliationResponse = this.HandleGroupAffiliationResponse(message);
                             if (StopDuplicates == true && this._LastGroupAffiliation != null)
                             {
-                                P25GroupAffiliationResponse vcg = mess.dataGroupAffiliationResponse;
+                                P25GroupAffiliationResponse affiliation = mess.dataGroupAffiliationResponse;
                                 bool same = false;
                                 // All six fields must match within one second. A change in the
                                 // affiliation result or in local or global scope makes the message
                                 // new.
-                                try { if (this._LastGroupAffiliation != null && mess.TimeStamp <= this._LastGroupAffiliationTimestamp.AddSeconds(1) && vcg.AnnouncementTalkgroupID == this._LastGroupAffiliation.AnnouncementTalkgroupID && vcg.TalkgroupID == this._LastGroupAffiliation.TalkgroupID && vcg.GroupAffiliationValue == this._LastGroupAffiliation.GroupAffiliationValue && vcg.LocalOrGlobal == this._LastGroupAffiliation.LocalOrGlobal && vcg.RadioID == this._LastGroupAffiliation.RadioID) { same = true; } } catch { }
+                                try { if (this._LastGroupAffiliation != null && mess.TimeStamp <= this._LastGroupAffiliationTimestamp.AddSeconds(1) && affiliation.AnnouncementTalkgroupID == this._LastGroupAffiliation.AnnouncementTalkgroupID && affiliation.TalkgroupID == this._LastGroupAffiliation.TalkgroupID && affiliation.GroupAffiliationValue == this._LastGroupAffiliation.GroupAffiliationValue && affiliation.LocalOrGlobal == this._LastGroupAffiliation.LocalOrGlobal && affiliation.RadioID == this._LastGroupAffiliation.RadioID) { same = true; } } catch { }
                                 if (same == true)
                                 {
                                     // As with grants, the stored response and time stay on the
@@ -241,11 +241,11 @@ namespace CCDecodeP25
                             mess.dataDeregistrationAcknowledge = this.HandleDeregistrationAcknowledge(message);
                             if (StopDuplicates == true && this._LastDeregistration != null)
                             {
-                                P25DeregistrationAcknowledge vcg = mess.dataDeregistrationAcknowledge;
+                                P25DeregistrationAcknowledge deregistration = mess.dataDeregistrationAcknowledge;
                                 bool same = false;
                                 // The WACN is compared as text, so the same digits in a different
                                 // letter case count as different.
-                                try { if (this._LastDeregistration != null && mess.TimeStamp <= this._LastDeregistrationTimestamp.AddSeconds(1) && vcg.RadioID == this._LastDeregistration.RadioID && vcg.SystemID == this._LastDeregistration.SystemID && vcg.WACNID == this._LastDeregistration.WACNID) { same = true; } } catch { }
+                                try { if (this._LastDeregistration != null && mess.TimeStamp <= this._LastDeregistrationTimestamp.AddSeconds(1) && deregistration.RadioID == this._LastDeregistration.RadioID && deregistration.SystemID == this._LastDeregistration.SystemID && deregistration.WACNID == this._LastDeregistration.WACNID) { same = true; } } catch { }
                                 if (same == true)
                                 {
                                     throw new P25DuplicateDetected("Duplate De-Registration Acknowledge");
